@@ -1,0 +1,182 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Threading;
+using AbelCam;
+using Xunit;
+
+[assembly: CollectionBehavior( DisableTestParallelization = true )]
+
+namespace K8055Plugin.Tests
+{
+	/// <summary>
+	/// Drives KMain as AbelCam does, against the stand-in driver with
+	/// cards 0 and 2 present and card 0 enabled by its settings.
+	/// </summary>
+	public class KMainTests : IDisposable
+	{
+		protected readonly string configpath =
+			Path.Combine( Path.GetTempPath(), Path.GetRandomFileName() );
+		protected readonly string dllpath =
+			Path.GetDirectoryName( typeof( KMain ).Assembly.Location );
+		protected readonly IWebPlugin plugin = new KMain();
+
+		public KMainTests()
+		{
+			Environment.SetEnvironmentVariable( "K8055_CARDS", "0,2" );
+			Environment.SetEnvironmentVariable( "K8055_INPUTS", null );
+		}
+
+		public void Dispose()
+		{
+			plugin.stopPlugin();
+			Environment.SetEnvironmentVariable( "K8055_INPUTS", null );
+			if( Directory.Exists( configpath ) )
+			{
+				Directory.Delete( configpath, true );
+			}
+		}
+
+		protected void Start( int do1OffDelay = 0 )
+		{
+			K8055Config config = new K8055Config();
+			config.Enabled = true;
+			config.DO1OffDelay = do1OffDelay;
+			KUtil.saveConfig( 0, config, configpath );
+			Assert.Equal( 0, plugin.startPlugin( configpath, dllpath ) );
+		}
+
+		protected void WriteInputs( string lines )
+		{
+			string inputs = Path.Combine( configpath, "inputs.txt" );
+			File.WriteAllText( inputs, lines );
+			Environment.SetEnvironmentVariable( "K8055_INPUTS", inputs );
+		}
+
+		protected static KInterop.CardStatus Read( int cardAddr )
+		{
+			KInterop.CardStatus status;
+			Assert.Equal( HR.K_OK, KInterop.K8055ReadCard( cardAddr, out status ) );
+			return status;
+		}
+
+		[Fact]
+		public void StartOpensTheCardsWhoseSettingsSayEnabled()
+		{
+			Start();
+
+			KInterop.CardStatus status;
+			Assert.Equal( HR.K_OK, KInterop.K8055ReadCard( 0, out status ) );
+			Assert.Equal( HR.K_NOT_OPEN, KInterop.K8055ReadCard( 2, out status ) );
+			Assert.NotNull( KMain.g_Cards[2] );
+			Assert.Null( KMain.g_Cards[1] );
+		}
+
+		[Fact]
+		public void RegistersOneHtmlPathThenNone()
+		{
+			string path = null;
+			int type = -1;
+
+			plugin.getPluginURL( ref path, ref type );
+			Assert.Equal( "/K8055", path );
+			Assert.Equal( (int)WebPluginType.Html, type );
+			plugin.getPluginURL( ref path, ref type );
+			Assert.Equal( (int)WebPluginType.None, type );
+			Assert.Contains( "K8055", plugin.getPluginDescription() );
+		}
+
+		[Fact]
+		public void StatusPageShowsEachCardsState()
+		{
+			Start();
+
+			string[] cards = Array.FindAll(
+				plugin.getHtml( new[] { "/K8055" } ).Split( '\n' ),
+				line => line.Contains( "Card " ) );
+			Assert.Equal( 4, cards.Length );
+			Assert.Contains( "<a href='/K8055/abel_control.html?c=0'>Card 0: </a>", cards[0] );
+			Assert.Contains( "&nbsp;Enabled&nbsp;", cards[0] );
+			Assert.Contains( "Card 1: <span style='background-color: #ffaaaa'>&nbsp;Not Installed", cards[1] );
+			Assert.Contains( "&nbsp;Installed&nbsp;", cards[2] );
+			Assert.Contains( "&nbsp;Not Enabled&nbsp;", cards[2] );
+			Assert.DoesNotContain( "<a href", cards[2] );
+			Assert.Contains( "Not Installed", cards[3] );
+		}
+
+		[Fact]
+		public void CommandsSetOutputsAndResetCounters()
+		{
+			Start();
+			WriteInputs( "0 1 0 0 0 0 10 20" );
+			Assert.Equal( 1, Read( 0 ).CTR[0] );
+
+			Assert.Contains( "<b>Set DO3 on Card 0 to 1.</b>",
+				plugin.getHtml( new[] { "/K8055", "card=0", "do=3", "val=1" } ) );
+			Assert.Contains( "<b>Set AO2 on Card 0 to 200.</b>",
+				plugin.getHtml( new[] { "/K8055", "card=0", "ao=2", "val=%20200" } ) );
+			Assert.Contains( "<b>Reset Counter1 on Card 0.</b>",
+				plugin.getHtml( new[] { "/K8055", "CR=1", "card=0" } ) );
+
+			KInterop.CardStatus status = Read( 0 );
+			Assert.Equal( 1, status.DO[2] );
+			Assert.Equal( 200, status.AO[1] );
+			Assert.Equal( 0, status.CTR[0] );
+		}
+
+		[Theory]
+		[InlineData( "Syntax error in parameters.", "card=0", "do", "val=1" )]
+		[InlineData( "Card address missing or out of range.", "do=1", "val=1" )]
+		[InlineData( "Card does not exist.", "card=1", "do=1", "val=1" )]
+		[InlineData( "Card is not enabled.", "card=2", "do=1", "val=1" )]
+		[InlineData( "DO number missing or out of range.", "card=0", "do=9", "val=1" )]
+		[InlineData( "Value missing or out of range.", "card=0", "do=1", "val=2" )]
+		[InlineData( "AO number missing or out of range.", "card=0", "ao=0", "val=1" )]
+		[InlineData( "Value missing or out of range.", "card=0", "ao=1", "val=256" )]
+		[InlineData( "Counter number missing or out of range.", "card=0", "cr=3" )]
+		[InlineData( "Function missing or invalid.", "card=0", "dx=1", "val=1" )]
+		public void BadCommandAnswersTheFailPage( string message, params string[] query )
+		{
+			Start();
+
+			string[] parameters = new string[query.Length + 1];
+			parameters[0] = "/K8055";
+			query.CopyTo( parameters, 1 );
+			string html = plugin.getHtml( parameters );
+
+			Assert.Contains( " - Error</title>", html );
+			Assert.Contains( "<b>" + message + "</b>", html );
+			Assert.Equal( new int[8], Read( 0 ).DO );
+			Assert.Equal( new int[2], Read( 0 ).AO );
+		}
+
+		[Fact]
+		public void DigitalOutputTurnsOffAfterItsDelay()
+		{
+			Start( 1 );
+
+			plugin.getHtml( new[] { "/K8055", "card=0", "do=1", "val=1" } );
+			Assert.Equal( 1, Read( 0 ).DO[0] );
+			Stopwatch watch = Stopwatch.StartNew();
+			while( Read( 0 ).DO[0] == 1 && watch.ElapsedMilliseconds < 5000 )
+			{
+				Thread.Sleep( 50 );
+			}
+			Assert.InRange( watch.ElapsedMilliseconds, 800, 5000 );
+			Assert.Equal( 0, Read( 0 ).DO[0] );
+		}
+
+		[Fact]
+		public void StopSetsOutputsToZeroAndClosesTheCards()
+		{
+			Start();
+			plugin.getHtml( new[] { "/K8055", "card=0", "do=3", "val=1" } );
+
+			plugin.stopPlugin();
+
+			Assert.Equal( HR.K_OK, KInterop.K8055OpenCard( 0 ) );
+			Assert.Equal( new int[8], Read( 0 ).DO );
+			KInterop.K8055CloseCard( 0 );
+		}
+	}
+}
