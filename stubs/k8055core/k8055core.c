@@ -3,7 +3,7 @@
  * It is not the driver and talks to no USB device: it keeps the state of
  * up to four cards in memory so that the plugin can run without hardware.
  *  K8055_CARDS   the addresses of the cards present, e.g. "0,2"
- *                (unset: card 0 alone; empty: none), read at K8055FindCards.
+ *                (unset: card 0 alone; empty or no address: none), read at K8055FindCards.
  *  K8055_INPUTS  a text file, one line a card:
  *                "address DI1 DI2 DI3 DI4 DI5 AI1 AI2"; unset: inputs are 0.
  * Counters 1 and 2 count the rising edges of DI1 and DI2 seen from read to read.
