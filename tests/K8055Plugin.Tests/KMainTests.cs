@@ -1,5 +1,7 @@
 using System;
 using System.Diagnostics;
+using System.Linq;
+using System.Text.RegularExpressions;
 using System.Threading;
 using AbelCam;
 using Xunit;
@@ -98,6 +100,40 @@ namespace K8055Plugin.Tests
 			Assert.Contains( "<b>" + message + "</b>", html );
 			Assert.Equal( new int[8], Read( 0 ).DO );
 			Assert.Equal( new int[2], Read( 0 ).AO );
+		}
+
+		private static string Row( string html, int cardAddr )
+		{
+			string row = html.Split( '\n' ).Single(
+				line => line.StartsWith( "<tr><th>Card " + cardAddr + "</th>" ) );
+			return string.Join( " ", Regex.Matches( row, "<td>(.*?)</td>" )
+				.Cast<Match>().Select( cell => cell.Groups[1].Value ) );
+		}
+
+		[Fact]
+		public void ControlPagePerformsTheCommandAndShowsLiveValues()
+		{
+			Start();
+			WriteInputs( "0 0 1 0 0 1 77 88" );
+
+			string html = plugin.getHtml(
+				new[] { "/K8055/abel_control.html", "card=0", "do=2", "val=1" } );
+
+			Assert.Equal( "0 1 0 0 0 0 0 0 0 1 0 0 1 0 0 77 88 0 1", Row( html, 0 ) );
+			Assert.Equal( "* * * * * * * * * * * * * *** *** *** *** *** ***", Row( html, 1 ) );
+			Assert.Equal( Row( html, 1 ), Row( html, 2 ) );
+			Assert.DoesNotContain( "<!--#", html );
+		}
+
+		[Theory]
+		[InlineData( "/K8055/nothing.html" )]
+		[InlineData( "/K8055/../K8055Plugin.dll" )]
+		public void PageOutsideThePluginFolderIsNotFound( string path )
+		{
+			Start();
+
+			Assert.Contains( "404 - Requested Page Does Not Exist",
+				plugin.getHtml( new[] { path } ) );
 		}
 
 		[Fact]

@@ -13,8 +13,7 @@ namespace K8055Plugin.Tests
 	{
 		protected readonly string configpath =
 			Path.Combine( Path.GetTempPath(), Path.GetRandomFileName() );
-		protected readonly string dllpath =
-			Path.GetDirectoryName( typeof( KMain ).Assembly.Location );
+		protected readonly string dllpath = AppDomain.CurrentDomain.BaseDirectory;
 		protected readonly IWebPlugin plugin = new KMain();
 
 		protected PluginTest()
