@@ -49,6 +49,22 @@ static int checkCard( int cardAddr )
 	return opened[cardAddr] ? K_OK : K_NOT_OPEN;
 }
 
+/* Checks the card, then an output or counter number below count and a value from 0 to max. */
+static int checkOutput( int cardAddr, int nr, int count, int value, int max )
+{
+	int retVal = checkCard( cardAddr );
+
+	if( retVal == K_OK && ( nr < 0 || nr >= count ) )
+	{
+		retVal = K_INVALID_OUTPUT;
+	}
+	else if( retVal == K_OK && ( value < 0 || value > max ) )
+	{
+		retVal = K_INVALID_VALUE;
+	}
+	return retVal;
+}
+
 static void readInputs( int cardAddr, CardStatus *pCardData )
 {
 	const char *name = getenv( "K8055_INPUTS" );
@@ -188,56 +204,33 @@ int K8055ReadCard( int cardAddr, CardStatus *pCardData )
 
 int K8055SetDO( int cardAddr, int doNr, int value )
 {
-	int retVal = checkCard( cardAddr );
+	int retVal = checkOutput( cardAddr, doNr, 8, value, 1 );
 
-	if( retVal != K_OK )
+	if( retVal == K_OK )
 	{
-		return retVal;
+		outDO[cardAddr][doNr] = value;
 	}
-	if( doNr < 0 || doNr > 7 )
-	{
-		return K_INVALID_OUTPUT;
-	}
-	if( value < 0 || value > 1 )
-	{
-		return K_INVALID_VALUE;
-	}
-	outDO[cardAddr][doNr] = value;
-	return K_OK;
+	return retVal;
 }
 
 int K8055SetAO( int cardAddr, int aoNr, int value )
 {
-	int retVal = checkCard( cardAddr );
+	int retVal = checkOutput( cardAddr, aoNr, 2, value, 255 );
 
-	if( retVal != K_OK )
+	if( retVal == K_OK )
 	{
-		return retVal;
+		outAO[cardAddr][aoNr] = value;
 	}
-	if( aoNr < 0 || aoNr > 1 )
-	{
-		return K_INVALID_OUTPUT;
-	}
-	if( value < 0 || value > 255 )
-	{
-		return K_INVALID_VALUE;
-	}
-	outAO[cardAddr][aoNr] = value;
-	return K_OK;
+	return retVal;
 }
 
 int K8055ResetCTR( int cardAddr, int ctrNr )
 {
-	int retVal = checkCard( cardAddr );
+	int retVal = checkOutput( cardAddr, ctrNr, 2, 0, 0 );
 
-	if( retVal != K_OK )
+	if( retVal == K_OK )
 	{
-		return retVal;
+		counters[cardAddr][ctrNr] = 0;
 	}
-	if( ctrNr < 0 || ctrNr > 1 )
-	{
-		return K_INVALID_OUTPUT;
-	}
-	counters[cardAddr][ctrNr] = 0;
-	return K_OK;
+	return retVal;
 }
