@@ -1,7 +1,5 @@
 using System;
-using System.Diagnostics;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
 
@@ -42,17 +40,6 @@ namespace K8055Plugin.Tests
 			Find<Button>( name ).PerformClick();
 		}
 
-		private static void PumpUntil( Func<bool> done )
-		{
-			Stopwatch watch = Stopwatch.StartNew();
-			while( !done() && watch.ElapsedMilliseconds < 5000 )
-			{
-				Application.DoEvents();
-				Thread.Sleep( 20 );
-			}
-			Assert.True( done() );
-		}
-
 		[Fact]
 		public void DialogDrivesTheCardAndSavesItsSettings()
 		{
@@ -73,7 +60,7 @@ namespace K8055Plugin.Tests
 			Assert.Equal( 5, KMain.g_Cards[0].DO3OffDelay );
 
 			WriteInputs( "0 1 0 0 0 1 33 44" );
-			PumpUntil( () => Find<Label>( "valAI2" ).Text == "44" &&
+			WaitUntil( () => Find<Label>( "valAI2" ).Text == "44" &&
 				Find<Label>( "valCtr1" ).Text == "1" );
 			Click( "bttnClearCtr1" );
 			Assert.Equal( "0", Find<Label>( "valCtr1" ).Text );

@@ -2,7 +2,6 @@ using System;
 using System.Diagnostics;
 using System.Linq;
 using System.Text.RegularExpressions;
-using System.Threading;
 using AbelCam;
 using Xunit;
 
@@ -144,12 +143,8 @@ namespace K8055Plugin.Tests
 			plugin.getHtml( new[] { "/K8055", "card=0", "do=1", "val=1" } );
 			Assert.Equal( 1, Read( 0 ).DO[0] );
 			Stopwatch watch = Stopwatch.StartNew();
-			while( Read( 0 ).DO[0] == 1 && watch.ElapsedMilliseconds < 5000 )
-			{
-				Thread.Sleep( 50 );
-			}
+			WaitUntil( () => Read( 0 ).DO[0] == 0 );
 			Assert.InRange( watch.ElapsedMilliseconds, 800, 5000 );
-			Assert.Equal( 0, Read( 0 ).DO[0] );
 		}
 
 		[Fact]

@@ -1,5 +1,8 @@
 using System;
+using System.Diagnostics;
 using System.IO;
+using System.Threading;
+using System.Windows.Forms;
 using AbelCam;
 using Xunit;
 
@@ -47,6 +50,21 @@ namespace K8055Plugin.Tests
 			Directory.CreateDirectory( configpath );
 			File.WriteAllText( inputs, lines );
 			Environment.SetEnvironmentVariable( "K8055_INPUTS", inputs );
+		}
+
+		/// <summary>
+		/// Pumps the window messages (the dialog's refresh timer) until
+		/// done is true, for 5 seconds at the most.
+		/// </summary>
+		protected static void WaitUntil( Func<bool> done )
+		{
+			Stopwatch watch = Stopwatch.StartNew();
+			while( !done() && watch.ElapsedMilliseconds < 5000 )
+			{
+				Application.DoEvents();
+				Thread.Sleep( 20 );
+			}
+			Assert.True( done() );
 		}
 
 		protected static KInterop.CardStatus Read( int cardAddr )
