@@ -84,43 +84,51 @@ namespace AbelCamHost
 					return;
 				}
 
-				string html = null;
-				string urlpath = context.Request.Url.AbsolutePath;
-				string rawUrl = context.Request.RawUrl;
-				int queryloc = rawUrl.IndexOf( '?' );
-				List<string> parameters = new List<string>();
-				parameters.Add( urlpath );
-				if( queryloc > -1 )
+				try
 				{
-					parameters.AddRange( rawUrl.Substring( queryloc + 1 ).Split(
-						new[] { '&' }, StringSplitOptions.RemoveEmptyEntries ) );
-				}
-
-				foreach( KeyValuePair<string, int> path in paths )
-				{
-					if( urlpath.StartsWith( path.Key ) )
+					string html = null;
+					string urlpath = context.Request.Url.AbsolutePath;
+					string rawUrl = context.Request.RawUrl;
+					int queryloc = rawUrl.IndexOf( '?' );
+					List<string> parameters = new List<string>();
+					parameters.Add( urlpath );
+					if( queryloc > -1 )
 					{
-						if( path.Value == (int)WebPluginType.Html )
+						parameters.AddRange( rawUrl.Substring( queryloc + 1 ).Split(
+							new[] { '&' }, StringSplitOptions.RemoveEmptyEntries ) );
+					}
+
+					foreach( KeyValuePair<string, int> path in paths )
+					{
+						if( urlpath.StartsWith( path.Key ) )
 						{
-							html = plugin.getHtml( parameters.ToArray() );
-						}
-						else if( path.Value == (int)WebPluginType.Text )
-						{
-							html = plugin.getText( parameters.ToArray() );
+							if( path.Value == (int)WebPluginType.Html )
+							{
+								html = plugin.getHtml( parameters.ToArray() );
+							}
+							else if( path.Value == (int)WebPluginType.Text )
+							{
+								html = plugin.getText( parameters.ToArray() );
+							}
 						}
 					}
-				}
 
-				if( html == null )
-				{
-					context.Response.StatusCode = 404;
-					html = "404 - Not Found";
+					if( html == null )
+					{
+						context.Response.StatusCode = 404;
+						html = "404 - Not Found";
+					}
+					byte[] body = Encoding.UTF8.GetBytes( html );
+					context.Response.ContentType = "text/html; charset=utf-8";
+					context.Response.ContentLength64 = body.Length;
+					context.Response.OutputStream.Write( body, 0, body.Length );
+					context.Response.Close();
 				}
-				byte[] body = Encoding.UTF8.GetBytes( html );
-				context.Response.ContentType = "text/html; charset=utf-8";
-				context.Response.ContentLength64 = body.Length;
-				context.Response.OutputStream.Write( body, 0, body.Length );
-				context.Response.Close();
+				catch( Exception )
+				{
+					// The browser went away, or the plugin failed on this request: drop it, serve the next.
+					context.Response.Abort();
+				}
 			}
 		}
 	}
