@@ -7,7 +7,7 @@
  *  K8055_INPUTS  a text file, one line a card:
  *                "address DI1 DI2 DI3 DI4 DI5 AI1 AI2"; unset: inputs are 0.
  * Counters 1 and 2 count the rising edges of DI1 and DI2 seen from read to read.
- * Return codes are those of HR in src/Source/K8055Plugin.Web/KOR.cs.
+ * Return codes are those of HR in src/Source/K8055Plugin.Web/HR.cs.
  */
 #include <stdio.h>
 #include <stdlib.h>
