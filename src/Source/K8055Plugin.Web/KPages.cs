@@ -233,7 +233,7 @@ namespace K8055Plugin
 						resultMsg = "Value missing or out of range.";
 						break;
 					}
-					if( card.SetDO( address, value ) == 0 )
+					if( card.SetDO( address, value ) == HR.K_OK )
 					{
 						resultMsg = "Set DO" + address + 
 							" on Card " + cardNr + 
@@ -258,7 +258,7 @@ namespace K8055Plugin
 						resultMsg = "Value missing or out of range.";
 						break;
 					}
-					if( card.SetAO( address, value ) == 0 )
+					if( card.SetAO( address, value ) == HR.K_OK )
 					{
 						resultMsg = "Set AO" + address +
 							" on Card " + cardNr +
@@ -278,7 +278,7 @@ namespace K8055Plugin
 						resultMsg = "Counter number missing or out of range.";
 						break;
 					}
-					if( card.ResetCtr( address ) == 0 )
+					if( card.ResetCtr( address ) == HR.K_OK )
 					{
 						resultMsg = "Reset Counter" + address +
 							" on Card " + cardNr +
