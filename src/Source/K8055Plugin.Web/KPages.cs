@@ -122,9 +122,6 @@ namespace K8055Plugin
 
 			return html;
 		}
-
-		private static string nl = Environment.NewLine;
-
 	}
 
 	class KParsers

@@ -179,8 +179,7 @@ namespace K8055Plugin
 
 		public Image getImage( string[] parameters )
 		{
-			Bitmap bmp = null;
-			return bmp;
+			return null;
 		}
 
 		public string getPluginName()
