@@ -25,13 +25,13 @@ namespace K8055Plugin
 			}
 		}
 
-		public K8055Card this[int index]
+		public K8055Card this[int address]
 		{
 			get
 			{
 				foreach( K8055Card card in this.InnerList )
 				{
-					if( card.Address == index )
+					if( card.Address == address )
 					{
 						return card;
 					}
