@@ -126,7 +126,7 @@ namespace K8055Plugin
       SetConfig();
     }
     
-    private void chkUseCard_CheckedChanged(object sender, EventArgs e)
+    private void chkEnableCard_CheckedChanged(object sender, EventArgs e)
     {
       if (cardExists)
       {
@@ -544,7 +544,7 @@ namespace K8055Plugin
       this.chkEnableCard.Name = "chkEnableCard";
       this.toolTip1.SetToolTip(this.chkEnableCard, resources.GetString("chkEnableCard.ToolTip"));
       this.chkEnableCard.UseVisualStyleBackColor = true;
-      this.chkEnableCard.CheckedChanged += new System.EventHandler(this.chkUseCard_CheckedChanged);
+      this.chkEnableCard.CheckedChanged += new System.EventHandler(this.chkEnableCard_CheckedChanged);
       // 
       // lblOut8
       // 
